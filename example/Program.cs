@@ -29,7 +29,7 @@ public static class Program {
 				board.AddCircle(frame / 20 % 3, 0.5f);
 			}
 			if (frame == 60 || frame == 80) {
-				board.Shoot(frame / 20 - 2);
+				board.Shoot(frame == 60 ? 1 : 2);
 			}
 			if (frame % 20 == 0) {
 				Console.WriteLine("frame {0}: {1}; misses {2}", frame, string.Join(" ", board.circles.Select(c => "candy" + c.Type + "@orbit" + board.orbits.IndexOf(c.orbit))), board.misses);
