@@ -174,7 +174,7 @@ public class CircleObj : MonoBehaviour {
 		transform.position = startPosObj.position;
 		dist = Vector3.Distance (startPosObj.position, orbit.position);
 		if (!angleConnect) {
-			angle = Angle(orbit.position, transform.position);
+			angle = Mathf.Atan2(transform.position.y - orbit.position.y, transform.position.x - orbit.position.x);
 		} else {
 			angle-=56.6f;
 		}

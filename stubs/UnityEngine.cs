@@ -126,6 +126,7 @@ namespace UnityEngine {
 		public static float Cos(float f) { return MathF.Cos(f); }
 		public static float Sin(float f) { return MathF.Sin(f); }
 		public static float Acos(float f) { return MathF.Acos(f); }
+		public static float Atan2(float y, float x) { return MathF.Atan2(y, x); }
 		public static float Clamp(float value, float min, float max) { return Math.Clamp(value, min, max); }
 	}
 

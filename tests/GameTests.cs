@@ -41,7 +41,7 @@ public class GameTests {
 	public void CandyAtTheGoalEndsTheGame() {
 		Board board = Program.Load();
 		board.AddCircle(0, 1).Init(2);
-		Frames(300);
+		Frames(100);
 		Assert.True(board.IsGameOver);
 	}
 
