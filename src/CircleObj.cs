@@ -13,7 +13,7 @@ public class CircleObj : MonoBehaviour {
 
 	public int debugType = 0;
 	public int index = 0;
-	bool ifinal;
+	bool isFinal;
 
 	CSTATE cstate;
 	public static Action<CircleObj, bool> onHit;
@@ -100,9 +100,9 @@ public class CircleObj : MonoBehaviour {
 	public void AddAngle(float f) {
 		angle+=f;
 	}
-	public void Arounds(float dt , bool foward = true) {
+	public void Arounds(float dt , bool forward = true) {
 
-		if (foward) {
+		if (forward) {
 			angle+=dt*speed;			
 		} else {
 			angle-=dt*speed;
@@ -148,7 +148,7 @@ public class CircleObj : MonoBehaviour {
 			return;
 		}
 		
-		if (ifinal) {
+		if (isFinal) {
 			float r = Vector3.Distance (Board.Instance.gameOverTr.position, transform.position);
 			if (r<1f) {
 				// This fires on every frame while within 1 unit, and a null onDead throws.
@@ -159,8 +159,8 @@ public class CircleObj : MonoBehaviour {
 		Arounds (Time.deltaTime);
 	}
 
-	public void SetType(int _t) {
-		Type = _t;
+	public void SetType(int _type) {
+		Type = _type;
 	}
 
 	
@@ -168,7 +168,7 @@ public class CircleObj : MonoBehaviour {
 	public void Init(int _idx, bool angleConnect=false) {
 		initCount = 1;
 		if (_idx==2) {
-			ifinal = true;
+			isFinal = true;
 		}
 		orbit = orbits [_idx];
 		transform.position = startPosObj.position;
