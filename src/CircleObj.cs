@@ -48,13 +48,13 @@ public class CircleObj : MonoBehaviour {
 			CircleObj obj = Board.Instance.GetPrev (this);
 			if (obj!=null && (CState!=CSTATE.WAIT&&!Board.Instance.IsInitState)) {
 				float dist = Vector3.Distance(obj.transform.position, transform.position);
-				if(dist> (0.5f)) {
+				if(dist> 0.5f) {
 					return _speed*3*initCount;				
 				}
 			}
 
 			
-			if ((CState != CSTATE.WAIT)) {
+			if (CState != CSTATE.WAIT) {
 					if (Board.isMag) {
 						return _speed*3*initCount;				
 					}
